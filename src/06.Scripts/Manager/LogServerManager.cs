@@ -1,0 +1,350 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class LogServerManager : MonoSingleton<LogServerManager>
+{
+    #region Start执行事件F
+    private void Start()
+    {
+        PhoneUid = SystemInfo.deviceUniqueIdentifier;
+        Version = Application.version;
+    }
+    #endregion
+
+
+    #region 传输
+    string EventName;
+    int EventValue;
+    int EventIncome;
+    string Version;
+    string StageLevel;//必须
+    int levelTime;
+    string url = "http://logserver.example:3636/event/";
+    Dictionary<string, NeedSend> ma = new Dictionary<string, NeedSend>();
+
+    Dictionary<string, Stage> StageDic = new Dictionary<string, Stage>();
+
+    IEnumerator Post(string url)
+    {
+        string name = EventName;
+        string uid = PhoneUid;
+        string uid_field = PhoneUid_Field;
+        string app_name = App_name;
+        string phone_platform = Phone_Platform;
+        int value = EventValue;
+        int income = EventIncome;
+        string version = Version;
+        DateTime now = DateTime.Now;
+        now = now.ToUniversalTime();
+        var need_send = new NeedSend(name, uid, uid_field, app_name, phone_platform, value, income, version,
+            (now.Ticks - 621355968000000000) / 10000000);
+        Init();
+        ma["event"] = need_send;
+        string json1 = Newtonsoft.Json.JsonConvert.SerializeObject(ma);
+        UnityWebRequest request = new UnityWebRequest(url, "POST");
+        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
+        request.uploadHandler = new UploadHandlerRaw(postData);
+        request.downloadHandler = new DownloadHandlerBuffer();
+        request.SetRequestHeader("Content-Type", "application/json");
+        yield return request.SendWebRequest();
+        Debug.Log("Status Code: " + request.responseCode);
+        yield return null;
+    }
+    IEnumerator PostLevel(string url)
+    {
+        //***计算时间
+        DateTime now1 = DateTime.Now;
+        levelTime = (int)now1.Subtract(MonoSingleton<MediumManager>.Instance.LastEnterTime).TotalSeconds;
+
+        string stageLevel = StageLevel;
+        string uid = PhoneUid;
+        string appname = App_name;
+        string uidfield = PhoneUid_Field;
+        DateTime now = DateTime.Now;
+        now = now.ToUniversalTime();
+        string platform = Phone_Platform;
+        string version = Version;
+        int Time = levelTime;
+        int Result = EventValue;
+        ZiDingYi custom = new ZiDingYi { };
+        Stage stage = new Stage(stageLevel, uid, appname, uidfield, (now.Ticks - 621355968000000000) / 10000000,
+            platform, version, Time, Result, custom);
+        Init();
+        levelTime = 0;
+        StageDic["stage"] = stage;
+        string json1 = Newtonsoft.Json.JsonConvert.SerializeObject(StageDic);
+        UnityWebRequest request = new UnityWebRequest(url, "POST");
+        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
+        request.uploadHandler = new UploadHandlerRaw(postData);
+        request.downloadHandler = new DownloadHandlerBuffer();
+        request.SetRequestHeader("Content-Type", "application/json");
+        yield return request.SendWebRequest();
+        yield return null;
+    }
+
+    void Init()//初始化
+    {
+        EventValue = 0;
+        EventIncome = 0;
+    }
+
+    void SendUrlLevelMessage()
+    {
+        StartCoroutine(PostLevel(url));
+    }
+
+    void SendUrlMessage()
+    {
+        StartCoroutine(Post(url));
+    }
+    #endregion
+
+    private string PhoneUid = "null";
+    private string PhoneUid_Field = "adid";
+    private string App_name = "Zombie Defense Force";
+    private string Phone_Platform = "android";
+
+    public JsonType msg = new JsonType();
+    public class JsonType
+    {
+        public string str;
+    }
+
+    private class NeedSend
+    {
+        public string name;
+        public string uid;
+        public string uid_field;
+        public string app_name;
+        public string phone_platform;
+        public int value;
+        public int income;
+        public string version;
+        public long created;
+        public NeedSend(string v1, string v2, string v3, string v4, string v5, int v6, int v7, string v8, long v9)
+        {
+            name = v1;
+            uid = v2;
+            uid_field = v3;
+            app_name = v4;
+            phone_platform = v5;
+            value = v6;
+            income = v7;
+            version = v8;
+            created = v9;
+        }
+
+    }
+
+    //大数据传输
+    private class Stage
+    {
+        public string sid;
+        public string uid;
+        public string app_name;
+        public string uid_field;
+        public long created;
+        public string phone_platform;
+        public string stage_version;
+        public int time;
+        public int result;
+        public ZiDingYi custom;
+
+        public Stage(string v1, string v2, string v3, string v4, long v5, string v6, string v7, int v8, int v9, ZiDingYi
+            v10)
+        {
+            sid = v1;
+            uid = v2;
+            app_name = v3;
+            uid_field = v4;
+            created = v5;
+            phone_platform = v6;
+            stage_version = v7;
+            time = v8;
+            result = v9;
+            custom = v10;
+        }
+    }
+
+    class ZiDingYi { }
+
+
+    [Serializable]
+    public class Serialization<T>
+    {
+        [SerializeField]
+        List<T> target;
+        public List<T> ToList() { return target; }
+        public Serialization(List<T> target)
+        {
+            this.target = target;
+        }
+    }
+
+    #region 1发送事件
+    #region 启动
+    public void LogEnterFirst()
+    {
+        EventName = "启动";//必须
+        SendUrlMessage();
+
+    }
+    #endregion
+
+    #region 转圆结束
+    public void LogZhuanQuan()
+    {
+        EventName = "转圈结束";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 点击开始
+    public void LogClickStart()
+    {
+        EventName = "点击开始";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 进入关卡列表
+    public void LogEnterSelect()
+    {
+        EventName = "进入关卡列表";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 点击关卡详情
+    public void LogClickSelectInfo()
+    {
+        EventName = "点击关卡详情";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 点击宝箱
+    public void LogClickBox()
+    {
+        EventName = "点击宝箱";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 点击开始游戏
+    public void LogStartGame()
+    {
+        EventName = "点击开始游戏";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 进入第一关
+    public void LogEnterFirstLevel()
+    {
+        EventName = "进入第一关";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 事件通过
+    public void LogMissionPassEvent(string stage, int value)
+    {                //StageLevel="1"  EvevtValue=分数是多少
+        StageLevel = stage;
+        EventValue = value;
+        SendUrlLevelMessage();
+
+    }
+    #endregion
+
+    #region 解锁枪
+    public void LogLockGun(string name)
+    {
+        EventName = "解锁枪" + name;
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 消耗复活币复活
+    public void LogReviveEvent()
+    {
+        EventName = "复活币复活";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 视频复活
+    public void LogReviveVideo()
+    {
+        EventName = "视频复活";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region  视频奖励
+    public void LogRewardVideo()
+    {
+        EventName = "视频奖励";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 进入关卡
+    public void LogEnterLevel()
+    {
+        EventName = "进入关卡";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 帮助技能
+    public void LogHelpSkill()
+    {
+        EventName = "帮助技能";
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 选择技能属性
+    public void LogChioceSkill(string skill)
+    {
+        EventName = "技能名:" + skill;
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region 大事件记录
+    public void LogMissionEvent(string stage)
+    {
+
+        EventName = stage;
+        SendUrlMessage();
+    }
+    #endregion
+
+    #region
+    public void LogIntersEvent()
+    {
+        EventName = "插屏播放";
+        SendUrlMessage();
+    }
+
+    public void LogFirstIntersEvent()
+    {
+        EventName = "首次插屏";
+        SendUrlMessage();
+    }
+    public void LogLevel1IntersEvent()
+    {
+        EventName = "第一关插屏";
+        SendUrlMessage();
+    }
+
+    #endregion
+
+    #endregion
+}
