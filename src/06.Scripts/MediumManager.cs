@@ -3,8 +3,6 @@ using Facebook.Unity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.UI;
 
 public class MediumManager : MonoSingleton<MediumManager>
 {
@@ -79,6 +77,7 @@ public class MediumManager : MonoSingleton<MediumManager>
         GetNeed(12000, SniperNeed, 5.6f);
         GetNeed(18000, MachineNeed, 5.6f);
         GetNeed(30000, GrenadeNeed, 7.8f);
+        InitSDK();
     }
 
     #region 5初始化FaceBook

@@ -23,7 +23,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     string Version;
     string StageLevel;//必须
     int levelTime;
-    string url = "http://logserver.example:3636/event/";
+    public string url = "http://logserver.example:3636/event/";
     Dictionary<string, NeedSend> ma = new Dictionary<string, NeedSend>();
 
     Dictionary<string, Stage> StageDic = new Dictionary<string, Stage>();
@@ -297,6 +297,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     public void LogEnterLevel()
     {
         EventName = "进入关卡";
+        MonoSingleton<MediumManager>.Instance.LastEnterTime = DateTime.Now;
         SendUrlMessage();
     }
     #endregion

@@ -46,6 +46,7 @@ public class MopubAdManager : MonoBehaviour
         MoPubAndroid.InitializeSdk(_interstitialAdUnits[0]);
         MoPubAndroid.LoadInterstitialPluginsForAdUnits(_interstitialAdUnits);//加载插屏广告单元
         MoPubAndroid.LoadRewardedVideoPluginsForAdUnits(_rewardedRichMediaAdUnits);
+        CreateBanner();
         CreateInterstitial();
         RequestVideo();
     }

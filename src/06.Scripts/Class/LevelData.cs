@@ -1,0 +1,9 @@
+namespace Class
+{
+    /// <summary>
+    /// 波段数据
+    /// </summary>
+    public class LevelData
+    {
+    }
+}

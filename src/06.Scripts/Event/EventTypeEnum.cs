@@ -1,0 +1,6 @@
+public enum EventTypeEnum
+{
+    CallBackRevive,
+    BalanceDoubleReward,
+    HPSkill,
+}
