@@ -65,6 +65,13 @@ public class MopubAdManagerTests : IClassFixture<AdsStarted>
     }
 
     [Fact]
+    public void ExpiredOrUnplayedAdsAreRequestedAgain()
+    {
+        Assert.Contains("interstitial load success", Capture(() => MoPubManager.OnInterstitialExpiredEvent("unit")));
+        Assert.Contains("video load success", Capture(() => MoPubManager.OnRewardedVideoFailedToPlayEvent("unit", "error")));
+    }
+
+    [Fact]
     public void VideoRewardsAreBroadcast()
     {
         medium.WhitchAds = 3;

@@ -217,7 +217,8 @@ public class MopubAdManager : MonoBehaviour
     private void OnInterstitialExpiredEvent(string obj)
     {
         Debug.LogError("插屏到期");
-
+        getInterstitial = false;
+        CreateInterstitial();
     }
     private void onInterstitialClickedEvent(string obj)
     {
@@ -240,6 +241,7 @@ public class MopubAdManager : MonoBehaviour
 
     private void OnRewardedVideoFailedToPlayEvent(string adUnitId, string error)
     {
+        RequestVideo();
     }
 
     private void OnRewardedVideoClosedEvent(string adUnitId)
