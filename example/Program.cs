@@ -8,11 +8,11 @@ using System.Reflection;
 using Newtonsoft.Json;
 using UnityEngine;
 
-MonoSingleton<LogServerManager>.Instance.url = Environment.GetEnvironmentVariable("LOG_SERVER_URL") ?? "http://127.0.0.1:3636/event/";
+LogServerManager.Instance.url = Environment.GetEnvironmentVariable("LOG_SERVER_URL") ?? "http://127.0.0.1:3636/event/";
 Dictionary<string, object> components = new Dictionary<string, object>
 {
-    ["MediumManager"] = MonoSingleton<MediumManager>.Instance,
-    ["LogServerManager"] = MonoSingleton<LogServerManager>.Instance,
+    ["MediumManager"] = MediumManager.Instance,
+    ["LogServerManager"] = LogServerManager.Instance,
     ["MopubAdManager"] = new GameObject("MopubAdManager").AddComponent<MopubAdManager>(),
     ["PlayerDataManager"] = typeof(PlayerDataManager),
 };

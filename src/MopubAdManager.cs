@@ -108,18 +108,18 @@ public class MopubAdManager : MonoBehaviour
         if (getInterstitial)
         {
             getInterstitial = false;
-            if (MonoSingleton<MediumManager>.Instance.NeedShowAd)
+            if (MediumManager.Instance.NeedShowAd)
             {
-                MonoSingleton<LogServerManager>.Instance.LogFirstIntersEvent();
+                LogServerManager.Instance.LogFirstIntersEvent();
             }
-            else if (!MonoSingleton<MediumManager>.Instance.FirstInter)
+            else if (!MediumManager.Instance.FirstInter)
             {
-                MonoSingleton<LogServerManager>.Instance.LogLevel1IntersEvent();
-                MonoSingleton<MediumManager>.Instance.FirstInter = true;
+                LogServerManager.Instance.LogLevel1IntersEvent();
+                MediumManager.Instance.FirstInter = true;
             }
             else
             {
-                MonoSingleton<LogServerManager>.Instance.LogIntersEvent();
+                LogServerManager.Instance.LogIntersEvent();
             }
             MoPubAndroid.ShowInterstitialAd(_interstitialAdUnits[0]);
         }
@@ -252,17 +252,17 @@ public class MopubAdManager : MonoBehaviour
     private void OnRewardedVideoReceivedRewardEvent(string arg1, string arg2, float arg3)
     {
         Debug.LogError("视频奖励");
-        if (MonoSingleton<MediumManager>.Instance.WhitchAds == 1)
+        if (MediumManager.Instance.WhitchAds == 1)
         {
             EventCenter.Broadcast(EventTypeEnum.CallBackRevive, false);
             return;
         }
-        else if (MonoSingleton<MediumManager>.Instance.WhitchAds == 2)
+        else if (MediumManager.Instance.WhitchAds == 2)
         {
             EventCenter.Broadcast(EventTypeEnum.BalanceDoubleReward);
             return;
         }
-        else if (MonoSingleton<MediumManager>.Instance.WhitchAds == 3)
+        else if (MediumManager.Instance.WhitchAds == 3)
         {
             EventCenter.Broadcast(EventTypeEnum.HPSkill);
             return;

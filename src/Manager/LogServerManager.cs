@@ -44,7 +44,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
             (now.Ticks - 621355968000000000) / 10000000);
         Init();
         ma["event"] = need_send;
-        string json1 = Newtonsoft.Json.JsonConvert.SerializeObject(ma);
+        string json1 = JsonConvert.SerializeObject(ma);
         UnityWebRequest request = new UnityWebRequest(url, "POST");
         byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
         request.uploadHandler = new UploadHandlerRaw(postData);
@@ -58,7 +58,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     {
         //***计算时间
         DateTime now1 = DateTime.Now;
-        levelTime = (int)now1.Subtract(MonoSingleton<MediumManager>.Instance.LastEnterTime).TotalSeconds;
+        levelTime = (int)now1.Subtract(MediumManager.Instance.LastEnterTime).TotalSeconds;
 
         string stageLevel = StageLevel;
         string uid = PhoneUid;
@@ -76,7 +76,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         Init();
         levelTime = 0;
         StageDic["stage"] = stage;
-        string json1 = Newtonsoft.Json.JsonConvert.SerializeObject(StageDic);
+        string json1 = JsonConvert.SerializeObject(StageDic);
         UnityWebRequest request = new UnityWebRequest(url, "POST");
         byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
         request.uploadHandler = new UploadHandlerRaw(postData);
@@ -297,7 +297,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     public void LogEnterLevel()
     {
         EventName = "进入关卡";
-        MonoSingleton<MediumManager>.Instance.LastEnterTime = DateTime.Now;
+        MediumManager.Instance.LastEnterTime = DateTime.Now;
         SendUrlMessage();
     }
     #endregion

@@ -5,7 +5,7 @@ using static TestHelp;
 
 public class LogServerManagerTests
 {
-    private readonly LogServerManager log = MonoSingleton<LogServerManager>.Instance;
+    private readonly LogServerManager log = LogServerManager.Instance;
 
     [Fact]
     public void NamedEventsArePosted()

@@ -5,7 +5,7 @@ using static TestHelp;
 
 public class MediumManagerTests
 {
-    private readonly MediumManager medium = MonoSingleton<MediumManager>.Instance;
+    private readonly MediumManager medium = MediumManager.Instance;
 
     [Fact]
     public void StartLoadsDataPadsTheSaveAndFillsCosts()

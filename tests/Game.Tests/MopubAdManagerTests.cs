@@ -19,7 +19,7 @@ public class AdsStarted
 public class MopubAdManagerTests : IClassFixture<AdsStarted>
 {
     private readonly AdsStarted started;
-    private readonly MediumManager medium = MonoSingleton<MediumManager>.Instance;
+    private readonly MediumManager medium = MediumManager.Instance;
 
     public MopubAdManagerTests(AdsStarted started)
     {
@@ -52,7 +52,7 @@ public class MopubAdManagerTests : IClassFixture<AdsStarted>
     public void InterstitialsAreLoggedAndReloaded()
     {
         using TestLogServer server = new TestLogServer();
-        MonoSingleton<LogServerManager>.Instance.url = server.Url;
+        LogServerManager.Instance.url = server.Url;
         medium.NeedShowAd = true;
         started.Ads.ShowInterstitial();
         medium.NeedShowAd = false;
