@@ -162,14 +162,14 @@ public class MediumManager : MonoSingleton<MediumManager>
 
     public Dictionary<SkillType, int> GrenadeDic = new Dictionary<SkillType, int>();
 
-    private void GetNeed(int total, int[] vs, float chu)
+    private void GetNeed(int total, int[] need, float chu)
     {
         currentNeed = (int)(total / chu);
-        for (int i = 0; i < vs.Length; i++)
+        for (int i = 0; i < need.Length; i++)
         {
             float b = chu == 7.8f ? 0.14f : 0.1f;
             currentNeed = (int)(currentNeed - currentNeed * b);
-            vs[vs.Length - 1 - i] = currentNeed;
+            need[need.Length - 1 - i] = currentNeed;
         }
     }
     int currentNeed;//天赋

@@ -214,13 +214,13 @@ public class MopubAdManager : MonoBehaviour
         Debug.LogError("插凭驳回");
         CreateInterstitial();
     }
-    private void OnInterstitialExpiredEvent(string obj)
+    private void OnInterstitialExpiredEvent(string adUnitId)
     {
         Debug.LogError("插屏到期");
         getInterstitial = false;
         CreateInterstitial();
     }
-    private void onInterstitialClickedEvent(string obj)
+    private void onInterstitialClickedEvent(string adUnitId)
     {
         Debug.LogError("插屏点击");
 
@@ -249,7 +249,7 @@ public class MopubAdManager : MonoBehaviour
         RequestVideo();
     }
 
-    private void OnRewardedVideoReceivedRewardEvent(string arg1, string arg2, float arg3)
+    private void OnRewardedVideoReceivedRewardEvent(string adUnitId, string label, float amount)
     {
         Debug.LogError("视频奖励");
         if (MediumManager.Instance.WhitchAds == 1)

@@ -24,7 +24,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     string StageLevel;//必须
     int levelTime;
     public string url = "http://logserver.example:3636/event/";
-    Dictionary<string, NeedSend> ma = new Dictionary<string, NeedSend>();
+    Dictionary<string, NeedSend> EventDic = new Dictionary<string, NeedSend>();
 
     Dictionary<string, Stage> StageDic = new Dictionary<string, Stage>();
 
@@ -43,10 +43,10 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         var need_send = new NeedSend(name, uid, uid_field, app_name, phone_platform, value, income, version,
             (now.Ticks - 621355968000000000) / 10000000);
         Init();
-        ma["event"] = need_send;
-        string json1 = JsonConvert.SerializeObject(ma);
+        EventDic["event"] = need_send;
+        string json = JsonConvert.SerializeObject(EventDic);
         UnityWebRequest request = new UnityWebRequest(url, "POST");
-        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
+        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json);
         request.uploadHandler = new UploadHandlerRaw(postData);
         request.downloadHandler = new DownloadHandlerBuffer();
         request.SetRequestHeader("Content-Type", "application/json");
@@ -76,9 +76,9 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         Init();
         levelTime = 0;
         StageDic["stage"] = stage;
-        string json1 = JsonConvert.SerializeObject(StageDic);
+        string json = JsonConvert.SerializeObject(StageDic);
         UnityWebRequest request = new UnityWebRequest(url, "POST");
-        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json1);
+        byte[] postData = System.Text.Encoding.UTF8.GetBytes(json);
         request.uploadHandler = new UploadHandlerRaw(postData);
         request.downloadHandler = new DownloadHandlerBuffer();
         request.SetRequestHeader("Content-Type", "application/json");
@@ -125,17 +125,17 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         public int income;
         public string version;
         public long created;
-        public NeedSend(string v1, string v2, string v3, string v4, string v5, int v6, int v7, string v8, long v9)
+        public NeedSend(string name, string uid, string uid_field, string app_name, string phone_platform, int value, int income, string version, long created)
         {
-            name = v1;
-            uid = v2;
-            uid_field = v3;
-            app_name = v4;
-            phone_platform = v5;
-            value = v6;
-            income = v7;
-            version = v8;
-            created = v9;
+            this.name = name;
+            this.uid = uid;
+            this.uid_field = uid_field;
+            this.app_name = app_name;
+            this.phone_platform = phone_platform;
+            this.value = value;
+            this.income = income;
+            this.version = version;
+            this.created = created;
         }
 
     }
@@ -154,19 +154,19 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         public int result;
         public ZiDingYi custom;
 
-        public Stage(string v1, string v2, string v3, string v4, long v5, string v6, string v7, int v8, int v9, ZiDingYi
-            v10)
+        public Stage(string sid, string uid, string app_name, string uid_field, long created, string phone_platform, string stage_version, int time, int result, ZiDingYi
+            custom)
         {
-            sid = v1;
-            uid = v2;
-            app_name = v3;
-            uid_field = v4;
-            created = v5;
-            phone_platform = v6;
-            stage_version = v7;
-            time = v8;
-            result = v9;
-            custom = v10;
+            this.sid = sid;
+            this.uid = uid;
+            this.app_name = app_name;
+            this.uid_field = uid_field;
+            this.created = created;
+            this.phone_platform = phone_platform;
+            this.stage_version = stage_version;
+            this.time = time;
+            this.result = result;
+            this.custom = custom;
         }
     }
 
