@@ -39,7 +39,6 @@ public class MopubAdManager : MonoBehaviour
     void Start()
     {
         DontDestroyOnLoad(this);
-        var _ = _bannerAdUnits[0];
         InitializeVideo();
 
         // Initialize the MoPub interstitial plugin.

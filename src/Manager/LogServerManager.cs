@@ -30,17 +30,9 @@ public class LogServerManager : MonoSingleton<LogServerManager>
 
     IEnumerator Post(string url)
     {
-        string name = EventName;
-        string uid = PhoneUid;
-        string uid_field = PhoneUid_Field;
-        string app_name = App_name;
-        string phone_platform = Phone_Platform;
-        int value = EventValue;
-        int income = EventIncome;
-        string version = Version;
         DateTime now = DateTime.Now;
         now = now.ToUniversalTime();
-        var need_send = new NeedSend(name, uid, uid_field, app_name, phone_platform, value, income, version,
+        var need_send = new NeedSend(EventName, PhoneUid, PhoneUid_Field, App_name, Phone_Platform, EventValue, EventIncome, Version,
             (now.Ticks - 621355968000000000) / 10000000);
         Init();
         EventDic["event"] = need_send;
@@ -57,22 +49,12 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     IEnumerator PostLevel(string url)
     {
         //***计算时间
-        DateTime now1 = DateTime.Now;
-        levelTime = (int)now1.Subtract(MediumManager.Instance.LastEnterTime).TotalSeconds;
+        levelTime = (int)DateTime.Now.Subtract(MediumManager.Instance.LastEnterTime).TotalSeconds;
 
-        string stageLevel = StageLevel;
-        string uid = PhoneUid;
-        string appname = App_name;
-        string uidfield = PhoneUid_Field;
         DateTime now = DateTime.Now;
         now = now.ToUniversalTime();
-        string platform = Phone_Platform;
-        string version = Version;
-        int Time = levelTime;
-        int Result = EventValue;
-        ZiDingYi custom = new ZiDingYi { };
-        Stage stage = new Stage(stageLevel, uid, appname, uidfield, (now.Ticks - 621355968000000000) / 10000000,
-            platform, version, Time, Result, custom);
+        Stage stage = new Stage(StageLevel, PhoneUid, App_name, PhoneUid_Field, (now.Ticks - 621355968000000000) / 10000000,
+            Phone_Platform, Version, levelTime, EventValue, new ZiDingYi());
         Init();
         levelTime = 0;
         StageDic["stage"] = stage;

@@ -8,8 +8,7 @@ public class PlayerDataManager
     /// <returns></returns>
     public static PlayerData GetPlayerInfo()
     {
-        PlayerData playerData = null;
-        playerData = MyGame.m_playerData[0];
+        PlayerData playerData = MyGame.m_playerData[0];
         if (playerData == null)
         {
             Debug.LogError(" 人物数据获取出错 ");
