@@ -33,7 +33,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         DateTime now = DateTime.Now;
         now = now.ToUniversalTime();
         var need_send = new NeedSend(EventName, PhoneUid, PhoneUid_Field, App_name, Phone_Platform, EventValue, EventIncome, Version,
-            (now.Ticks - 621355968000000000) / 10000000);
+            (now.Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond);
         Init();
         EventDic["event"] = need_send;
         string json = JsonConvert.SerializeObject(EventDic);
@@ -53,7 +53,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
 
         DateTime now = DateTime.Now;
         now = now.ToUniversalTime();
-        Stage stage = new Stage(StageLevel, PhoneUid, App_name, PhoneUid_Field, (now.Ticks - 621355968000000000) / 10000000,
+        Stage stage = new Stage(StageLevel, PhoneUid, App_name, PhoneUid_Field, (now.Ticks - DateTime.UnixEpoch.Ticks) / TimeSpan.TicksPerSecond,
             Phone_Platform, Version, levelTime, EventValue, new ZiDingYi());
         Init();
         levelTime = 0;
