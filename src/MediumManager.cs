@@ -80,7 +80,7 @@ public class MediumManager : MonoSingleton<MediumManager>
         InitSDK();
     }
 
-    #region 5初始化FaceBook
+    #region 初始化FaceBook
 
     private void InitSDK()
     {      
@@ -124,7 +124,7 @@ public class MediumManager : MonoSingleton<MediumManager>
     }
     #endregion
 
-    #region 6枪械 技能升值
+    #region 枪械 技能升值
     public int SelectWave;
     public int shotDieCount;
     public int headCount;

@@ -167,7 +167,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
         }
     }
 
-    #region 1发送事件
+    #region 发送事件
     #region 启动
     public void LogEnterFirst()
     {
@@ -177,7 +177,7 @@ public class LogServerManager : MonoSingleton<LogServerManager>
     }
     #endregion
 
-    #region 转圆结束
+    #region 转圈结束
     public void LogZhuanQuan()
     {
         EventName = "转圈结束";
